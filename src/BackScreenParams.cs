@@ -1,0 +1,9 @@
+using System;
+//======================================================================================================================
+namespace Mage.Effects
+{
+	[Serializable]
+	public class BackScreenParams
+	{
+	}
+}

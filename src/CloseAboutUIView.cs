@@ -1,0 +1,7 @@
+//======================================================================================================================
+/// <summary>
+/// The close button of the About view.
+/// </summary>
+public class CloseAboutUIView : CloseUIView
+{
+}

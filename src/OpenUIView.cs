@@ -1,0 +1,7 @@
+//======================================================================================================================
+/// <summary>
+/// A button that opens a view.
+/// </summary>
+public class OpenUIView : ButtonWidget
+{
+}

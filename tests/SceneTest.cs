@@ -21,10 +21,12 @@ public abstract class SceneTest : IDisposable
 		Console.SetOut(log);
 	}
 
+	// The engine logs what a script throws and goes on: no test may pass over such an error.
 	public void Dispose()
 	{
 		Console.SetOut(_console);
 		Player.Reset();
+		Assert.DoesNotContain("ERROR", log.ToString());
 	}
 
 	// The scene as the example builds it, after its first frame.

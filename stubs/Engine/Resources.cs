@@ -60,7 +60,7 @@ namespace UnityEngine
 				var members = new List<MemberInfo>();
 				for (var t = objectType; t != null && t != typeof(Object) && t != typeof(object); t = t.BaseType)
 					foreach (var f in t.GetFields(BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
-						if ((f.IsPublic && (f.Attributes & FieldAttributes.NotSerialized) == 0) || f.IsDefined(typeof(SerializeField)))
+						if ((f.IsPublic && !f.IsDefined(typeof(NonSerializedAttribute))) || f.IsDefined(typeof(SerializeField)))
 							members.Add(f);
 				return members;
 			}

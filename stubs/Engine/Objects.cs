@@ -84,7 +84,7 @@ namespace UnityEngine
 			return Live().FirstOrDefault(go => go.name == name && go.activeInHierarchy);
 		}
 
-		internal static List<GameObject> Live() { return all.Where(go => !go.destroyed).ToList(); }
+		internal static List<GameObject> Live() { return all.ToList(); }
 
 		public void SetActive(bool value)
 		{

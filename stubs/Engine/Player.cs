@@ -154,6 +154,7 @@ namespace UnityEngine
 				foreach (var child in go.transform.children.ToList()) Remove(child.gameObject);
 				foreach (var c in go.components.ToList()) Remove(c);
 				go.transform.parent = null;
+				GameObject.all.Remove(go);
 			}
 			var component = obj as Component;
 			if (component != null && !(component is Transform))

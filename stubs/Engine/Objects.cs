@@ -113,12 +113,12 @@ namespace UnityEngine
 
 		public T GetComponent<T>()
 		{
-			return components.Where(c => !c.destroyed).OfType<T>().FirstOrDefault();
+			return components.OfType<T>().FirstOrDefault();
 		}
 
 		public T[] GetComponents<T>()
 		{
-			return components.Where(c => !c.destroyed).OfType<T>().ToArray();
+			return components.OfType<T>().ToArray();
 		}
 
 		public T GetComponentInChildren<T>()
@@ -222,7 +222,7 @@ namespace UnityEngine
 
 		public Transform Find(string name)
 		{
-			return children.FirstOrDefault(t => t.gameObject.name == name && !t.destroyed);
+			return children.FirstOrDefault(t => t.gameObject.name == name);
 		}
 
 		public void Translate(Vector3 translation)

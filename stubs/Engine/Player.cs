@@ -97,7 +97,7 @@ namespace UnityEngine
 		static List<MonoBehaviour> Behaviours()
 		{
 			return GameObject.Live().Where(go => go.activeInHierarchy)
-				.SelectMany(go => go.components.OfType<MonoBehaviour>()).Where(b => b.awoken && !b.destroyed).ToList();
+				.SelectMany(go => go.components.OfType<MonoBehaviour>()).Where(b => b.awoken).ToList();
 		}
 
 		internal static void Awake(Component c)

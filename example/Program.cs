@@ -34,11 +34,12 @@ public static class Program
 		switch (command)
 		{
 			case "wait": Player.Run(float.Parse(args[0], System.Globalization.CultureInfo.InvariantCulture)); break;
-			case "tap": Find(args[0]).SendMessage("OnMouseUpAsButton"); break;
+			case "tap": Find(args[0]).SendMessage("OnMouseUpAsButton"); Player.Step(); break;
 			case "send":
 				int number;
 				object arg = args.Length < 3 ? null : int.TryParse(args[2], out number) ? number : (object)args[2];
 				Find(args[0]).SendMessage(args[1], arg);
+				Player.Step();
 				break;
 			case "key": Player.ReleaseKey(Enum.Parse<KeyCode>(args[0], true)); break;
 			case "pause": Player.Pause(true); break;

@@ -23,7 +23,7 @@ public class UIViewRecognizer : MonoBehaviour
             Debug.Log("走到了_appState.UIViewMode & MageAppUIViewMode.CrossPromotionView) == MageAppUIViewMode.CrossPromotionView");
 			return;
 		}
-        string objName = string.Empty;
+        string objName = exitView.name + "(Clone)";
         if ((_appState.UIViewMode & MageAppUIViewMode.ParentalGateView) == MageAppUIViewMode.ParentalGateView)
         {
              return;
@@ -116,6 +116,7 @@ public class UIViewRecognizer : MonoBehaviour
 
                 Melrovik_ChooseAR melrovik_ChooseAR = obj.GetComponent<Melrovik_ChooseAR>();
                 melrovik_ChooseAR.ChooseAR();
+                return;
             }
             if (GameObject.Find(exitView.name + "(Clone)") != null)
 			{

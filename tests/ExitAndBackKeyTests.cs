@@ -76,6 +76,7 @@ public class ExitAndBackKeyTests : SceneTest
 		Assert.False(Melrovik_ChooseAR.Is_ARCamera);
 		Assert.False(Find("ARCamera").activeSelf);
 		Assert.Same(Find("MainCamera").GetComponent<Camera>(), Camera.main);
+		Assert.False(AndroidDevice.exitRequested);
 	}
 
 	[Fact]

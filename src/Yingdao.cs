@@ -11,8 +11,9 @@ public class Yingdao : MonoBehaviour
     public GameObject hutui;
 
     /// <summary>
-    /// Tour step, static so it is shared by all instances and survives scene loads. Steps 0-2 and
-    /// 5-7 advance while a matching clip plays; steps 3, 4 and 8 advance while the source is idle.
+    /// Tour step, static so it is shared by all instances and survives scene loads. Steps 0-2,
+    /// 5-7 and 10 advance while a matching clip plays; steps 3, 4, 8 and 10 advance while the source
+    /// is idle.
     /// </summary>
     public static int i = 0;
     void Start()
@@ -68,6 +69,7 @@ public class Yingdao : MonoBehaviour
             }
             else if (GetComponent<AudioSource>().clip == yingdaoAudio[6] && i == 10)
             {
+                i++;
                 yoyo.SetTrigger("7");
             }
         }
@@ -97,9 +99,9 @@ public class Yingdao : MonoBehaviour
                 iTween.MoveTo(yoyo.gameObject, iTween.Hash("position", new Vector3(-12700, -800f, 1568f), "time", 5.0f));
                 i++;
             }
-            // i is not advanced here, so this runs on every idle frame.
             if (i == 10)
             {
+                i++;
                 if (GameObject.Find("yoyo"))
                 {
                     yoyo.gameObject.transform.localPosition = new Vector3(-1*yoyoX, -800f, 1568f);

@@ -36,6 +36,7 @@ public class TourTests : SceneTest
 		Player.Step();
 		Assert.Equal(new Vector3(-295, -800, 1568).ToString(), yoyo.transform.localPosition.ToString());
 		Assert.Equal("yingdao_6", guide.GetComponent<AudioSource>().clip.name);
+		Assert.Equal(11, Yingdao.i);
 		Player.Run(8);
 		Assert.Contains("7", triggers);
 		Assert.Null(guide.GetComponent<AudioSource>().clip);

@@ -132,10 +132,10 @@ public class AppDomainController : GlobalSingletonBehaviour<AppDomainController>
 				_appLinkLocal[appKey] = false;
 				MgCommonUtils.GetAppInStore(appId);
 			}
+
+			return true;
 		}
 
-		// The Lite-only branch still opens the app or the store but returns false, unlike the
-		// other two branches.
 		return false;
 	}
 	//==================================================================================================================

@@ -78,7 +78,7 @@ public class AppLinkTests : SceneTest
 
 		device.Clear();
 		Assert.True(links.GoAppLink("colors"));
-		Assert.False(links.GoAppLink("music"));
+		Assert.True(links.GoAppLink("music"));
 		Assert.Equal(3, AndroidDevice.openedUrls.Count);
 		Assert.False(links.AppIsInstalled("colors"));
 		Assert.False(links.GoAppLink(""));

@@ -34,8 +34,8 @@ public class ExitBtn : ButtonWidget
     /// </summary>
     protected override bool DoBreakTouch()
     {
-        return GlobalSingletonBehaviour<AppState>.instance.IsShowUIView ||
-            GlobalSingletonBehaviour<AppState>.instance.lockWidgets;
+        return AppState.instance.IsShowUIView ||
+            AppState.instance.lockWidgets;
     }
 
     bool PreparedAudio
@@ -57,7 +57,7 @@ public class ExitBtn : ButtonWidget
         var exitview = GameObject.Instantiate(exitView);
             
         // Bitwise OR adds the exit mode and keeps any mode flags already set.
-        GlobalSingletonBehaviour<AppState>.Instance.UIViewMode |= ExitViewMode;
+        AppState.instance.UIViewMode |= ExitViewMode;
 
         // Broadcasts only when the event has an entry in the table.
         if (Messenger.eventTable.ContainsKey(AppState.EventTypes.showUIView))

@@ -21,11 +21,6 @@ public class GlobalSingletonBehaviour<T> : MonoBehaviour where T : GlobalSinglet
 		}
 	}
 	//==================================================================================================================
-	public static T Instance
-	{
-		get { return instance; }
-	}
-	//==================================================================================================================
 	public static void Release(bool destroyGameObject)
 	{
 		if(_instance == null)

@@ -57,7 +57,7 @@ public class UIViewRecognizer : MonoBehaviour
 
     void Start()
     {
-        _appState = GlobalSingletonBehaviour<AppState>.Instance;
+        _appState = AppState.instance;
         _exitView = this.GetComponent<OpenUIView>();
 		GameObject.Find("button_bird_passive").GetComponent<MiniPackSelect>().DoSelectPack();
     }
@@ -161,7 +161,7 @@ public class UIViewRecognizer : MonoBehaviour
             return;
         // The app state is fetched again because this listener is added in Awake, before Start
         // sets it.
-        _appState = GlobalSingletonBehaviour<AppState>.Instance;
+        _appState = AppState.instance;
         // Only this recognizer's own mode bit is cleared, and other view bits stay set.
         _appState.UIViewMode &= ~ExitViewMode;
     }

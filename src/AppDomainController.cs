@@ -193,15 +193,13 @@ public class AppDomainController : GlobalSingletonBehaviour<AppDomainController>
 	protected override void DoAwake()
 	{
 		base.DoAwake();
-		var s_appDomains = AppSettings.instance.appDomain;
-		_appDomains = s_appDomains;
+		_appDomains = AppSettings.instance.appDomain;
 		// The cache is rebuilt on every awake and starts with false for each domain before the
 		// real check.
 		_appLinkLocal = new Dictionary<string, bool>();
-		var s_refreshStatus = AppSettings.instance.refreshAppLinksInResume;
-		_refreshStatus = s_refreshStatus;
+		_refreshStatus = AppSettings.instance.refreshAppLinksInResume;
 
-		foreach(var key in s_appDomains.Keys )
+		foreach(var key in _appDomains.Keys )
 		{
 			_appLinkLocal.Add(key, false);
 			CheckAppLink(key);

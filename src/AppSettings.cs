@@ -1180,11 +1180,7 @@ public class AppSettings : BaseScriptableObject<FullSerializerSerializer>
 
         public string GetAppsDevUri()
         {
-            string appUrl = string.Empty;
-
-            appUrl = "http://www.samplestudio.example/";
-
-            return appUrl;
+            return "http://www.samplestudio.example/";
         }
 
         [InspectorOrder(3.31)]
@@ -1406,8 +1402,7 @@ public class AppSettings : BaseScriptableObject<FullSerializerSerializer>
                     };
                 }
 
-                var isValue = value;
-                _usePatchOBB.SafeSet(_activeAppType, isValue);
+                _usePatchOBB.SafeSet(_activeAppType, value);
             }
         }
     }

@@ -82,7 +82,7 @@ public class PrjSettings : ScriptableObject
 		//==================================================================================================================
 		// services
 		[NotSerialized]
-		public string activeRuntimePlatformStr{get{return RuntimePlatform.GetName(typeof(RuntimePlatform), activeRuntimePlatform);}}
+		public string activeRuntimePlatformStr{get{return Enum.GetName(typeof(RuntimePlatform), activeRuntimePlatform);}}
 		//==================================================================================================================
 		[InspectorDivider, InspectorHeader("Platform dependency settings"), InspectorMargin(16)]
 		[ShowInInspector, InspectorOrder(2.1)]

@@ -135,11 +135,11 @@ public class Yingdao : MonoBehaviour
     {
         // A stored 11 marks clip j as already played on this device, so it never plays again. For
         // j = 3 the key is "Yingdao3".
-        if(PlayerPrefs.GetInt("Yingdao"+j+"") == 11)
+        if(PlayerPrefs.GetInt("Yingdao" + j) == 11)
         {
             return;
         }
-        PlayerPrefs.SetInt("Yingdao" + j+"", 11);
+        PlayerPrefs.SetInt("Yingdao" + j, 11);
         this.gameObject.GetComponent<AudioSource>().clip = yingdaoAudio[j];
 
         this.gameObject.GetComponent<AudioSource>().Play();
